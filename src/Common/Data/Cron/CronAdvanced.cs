@@ -1,0 +1,58 @@
+using System.Text;
+using System.Windows.Forms;
+
+using Landevik.Common.Resources;
+
+namespace Landevik.Common.Data.Cron
+{
+    public partial class CronAdvanced : UserControl, ICronProperties
+    {
+        public CronEntry Cron
+        {
+            get
+            {
+                // E.g. minutes "30", hours "7", days "*" give "0 30 7 *", and with relative set
+                // "rel 0 30 7 *".
+                return new CronEntry()
+                {
+                    Entry = (relative ? "rel " : "") + "0 " + cronItemMinutes.CronEntry + " " + cronItemHours.CronEntry + " " + cronItemDays.CronEntry
+                };
+            }
+
+            set
+            {
+                cronItemDays.SetItem(CronItemType.WeekDay, value.CronEntryWeekDay);
+                cronItemHours.SetItem(CronItemType.Hour, value.CronEntryHours);
+                cronItemMinutes.SetItem(CronItemType.Minute, value.CronEntryMinutes);
+
+                // Pushes the relative flag to all three items.
+                SetAsRelative(value.Relative);
+            }
+        }
+
+        public CronAdvanced()
+        {
+            InitializeComponent();
+            ReloadString();
+        }
+
+        private void ReloadString()
+        {
+            lblDescription.Text = LocalizationManager.GetInstance().GetString("Common_CronManager_Advanced_Description");
+        }
+
+        /// <summary>
+        /// Kept in step with the item controls only through SetAsRelative.
+        /// </summary>
+        private bool relative = false;
+
+        public void SetAsRelative(bool _relative)
+        {
+            relative = _relative;
+
+            cronItemDays.SetAsRelative(relative);
+            cronItemHours.SetAsRelative(relative);
+            cronItemMinutes.SetAsRelative(relative);
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Text;
+using System.Runtime.InteropServices;
+
+using Landevik.Common.Plugins;
+using Landevik.Common.Win32;
+
+namespace Landevik.WMP
+{
+    [ClassInterface(ClassInterfaceType.None)]
+    public abstract class AbstractDotNetWMPPlugin : AbstractDotNetPlugin
+    {
+        public override string PLUGIN_PREFIX { get { return "wmp_"; } }
+
+        /// <summary>
+        /// Cached handle, where 0 means not found yet, so the search repeats until it succeeds.
+        /// </summary>
+        private static int WMPMainHandle = 0;
+
+        public static int GetWindowsMediaPlayerHandle()
+        {
+            try
+            {
+                if (WMPMainHandle > 0)
+                    return WMPMainHandle;
+
+                // Walks the top-level windows from the desktop's top child until the next-window
+                // call returns 0.
+                int wnd = Win32Window.GetTopWindow(Win32Window.GetDesktopWindow());
+                StringBuilder texte = new StringBuilder(32);
+                string refik = "Windows Media";
+
+                StringBuilder def = new StringBuilder(32);
+                string refik2 = "WMPlayerApp";
+
+                int nextwindow;
+                do
+                {
+                    // Title and class are read into 32-character buffers, so only short prefixes
+                    // or substrings can be matched.
+                    Win32Window.GetWindowText(wnd, texte, 32);
+                    if (texte.ToString().Contains(refik))
+                    {
+                        Win32Window.RealGetWindowClass(wnd, def, 32);
+                        // A match needs both the title substring and the class prefix.
+                        if (def.ToString().StartsWith(refik2))
+                        {
+                            WMPMainHandle = wnd;
+                            return WMPMainHandle;
+                        }
+                    }
+                    nextwindow = Win32Window.GetWindow(wnd, 2);
+                    wnd = nextwindow;
+                }
+                while (nextwindow != 0);
+
+                return 0;
+            }
+            catch (Exception)
+            {
+                // Any failure reports 0, as "not found" does.
+                return 0;
+            }
+        }
+    }
+}
