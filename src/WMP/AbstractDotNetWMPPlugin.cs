@@ -56,9 +56,10 @@ namespace Landevik.WMP
 
                 return 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure reports 0, as "not found" does.
+                // Any failure is logged and reports 0, as "not found" does.
+                Landevik.Common.Log.LogManager.GetInstance(Landevik.Common.Log.LogManager.DEFAULT_KEY).SetWarning("AbstractDotNetWMPPlugin::GetWindowsMediaPlayerHandle", ex.ToString());
                 return 0;
             }
         }

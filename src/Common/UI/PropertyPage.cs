@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Landevik.Common.Data;
+using PropertyManager = Landevik.Common.Data.PropertyManager;
 using Landevik.Common.Log;
 using Landevik.Common.Plugins;
 using Landevik.Common.Resources;

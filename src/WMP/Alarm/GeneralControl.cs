@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Landevik.Common.Data;
+using PropertyManager = Landevik.Common.Data.PropertyManager;
 using Landevik.Common.Data.Types;
 using Landevik.Common.UI.Common;
 using Landevik.Common.Resources;

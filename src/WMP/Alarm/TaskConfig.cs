@@ -610,7 +610,7 @@ namespace Landevik.WMP.Alarm
 			//Action
 			task.ActionProperties.Set("action", (listActions.SelectedItem as Pair<string, string>).ID);
 			task.ActionProperties.Set("action_recover", new SerializableBoolean(ckRecover.Checked));
-			task.ActionProperties.Set("action_play", new SerializableBoolean(ckPlay.Checked));
+			task.ActionProperties.Set("action_forceplay", new SerializableBoolean(ckPlay.Checked));
 			task.ActionProperties.Set("action_recovercron", cronRecover);
 			task.ActionProperties.Set("action_media", txtBrowse.Text);
 		}

@@ -79,7 +79,7 @@ namespace Landevik.Common.UI.Common
                     ReloadStrings();
 
                     // notify parent of changes
-                    ((UI.Common.PropertyPage)Parent.Parent.Parent).OnNewLanguage();
+                    ((UI.PropertyPage)Parent.Parent.Parent).OnNewLanguage();
                 }
             }
             catch (Exception) { }

@@ -25,13 +25,13 @@ namespace Landevik.Common.UI.Notifier.Animations
 
 			switch (notify.State)
 			{
-				case TaskbarNotifier.TaskbarStates.hidden:
+				case TaskbarNotifier.TaskbarStates.appearing:
 					// Starts as a zero-height strip 1 px above the bottom of the work area, 17 px
 					// in from its right edge.
 					notify.SetBounds(notify.WorkArea.Right - notify.Background.Width - 17, notify.WorkArea.Bottom - 1, notify.Background.Width, 0);
 					break;
 
-				case TaskbarNotifier.TaskbarStates.visible:
+				case TaskbarNotifier.TaskbarStates.disappearing:
 					notify.SetBounds(notify.WorkArea.Right - notify.Background.Width - 17, notify.WorkArea.Bottom - notify.Background.Height - 1, notify.Background.Width, notify.Background.Height);
 					break;
 			}
