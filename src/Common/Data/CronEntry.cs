@@ -202,10 +202,11 @@ namespace Landevik.Common.Data {
                 ns = GetNextValue(os, entrySeconds, false);
                 nm = GetNextValue(om, entryMinutes, ns > os);
                 nh = GetNextValue(oh, entryHours, nm > om);
-                // An hour wrap means tomorrow, so the weekday search starts one day later.
+                // An hour wrap means tomorrow, so the weekday search starts one day later, and that
+                // day may be the one found.
                 if(nh < oh) //day-overturn = 1 day
                     nw = nw + 1;
-                nw = GetNextValue(nw, entryWeekDay, nh > oh || (nh == oh && (nm > om || (nm == om && ns > os))));
+                nw = GetNextValue(nw, entryWeekDay, nw > ow || nh > oh || (nh == oh && (nm > om || (nm == om && ns > os))));
                 // Both values are offsets from Sunday midnight. Friday (5) to Monday (1) gives -4
                 // days, plus 7, which is 3 days.
                 TimeSpan next = new TimeSpan(nw, nh, nm, ns).Subtract(new TimeSpan(ow, oh, om, os));

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Landevik.Common.Data;
 using Landevik.Common.Log;
 using Landevik.Common.Resources;
@@ -34,6 +35,19 @@ namespace Landevik.Common.Plugins
         public abstract void OnActivation();
 
         public abstract void OnDeactivation();
+
+        /// <summary>
+        /// The host (the player, or installutil) loads the plug-in from outside its own folder, so
+        /// the assemblies shipped beside it, such as the resource reader, are looked up there.
+        /// </summary>
+        static AbstractDotNetPlugin()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs args)
+            {
+                string file = BASE_DIRECTORY + new AssemblyName(args.Name).Name + ".dll";
+                return File.Exists(file) ? Assembly.LoadFrom(file) : null;
+            };
+        }
 
         public AbstractDotNetPlugin()
         {
