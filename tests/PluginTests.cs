@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Landevik.Tests
 {
-    public class PluginTests
+    public class PluginTests : PluginTest
     {
         [Fact]
         public void ActivationLoadsAndArmsSavedTasksAndDeactivationDisarmsThem()
@@ -44,13 +44,11 @@ namespace Landevik.Tests
 
             Assert.Single(Singleton<TaskManager>.GetInstance().Tasks);
             Assert.Equal("song.mp3", Host.CurrentMedia);
-            Host.Reset();
         }
 
         [Fact]
         public void BridgeExampleOpensTheAlarmListInThePlayer()
         {
-            Host.Reset();
             Host.Plugin.SetCore(Host.Core);
 
             Process client = Process.Start(new ProcessStartInfo("mono", "BridgeClient.exe show_config") { UseShellExecute = false, WorkingDirectory = AbstractDotNetPlugin.BASE_DIRECTORY });
@@ -61,7 +59,6 @@ namespace Landevik.Tests
             System.Windows.Forms.Form list = Ui.Newest(typeof(ListConfiguration<Task>));
             list.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate { Ui.Click(list, "btCancel"); });
             Assert.True(Ui.WaitFor(() => Ui.Newest(typeof(ListConfiguration<Task>)) == null));
-            Host.Reset();
         }
 
         [Fact]
@@ -89,7 +86,6 @@ namespace Landevik.Tests
             finally
             {
                 File.Delete(dbg);
-                Host.Reset();
             }
         }
 
@@ -132,7 +128,6 @@ namespace Landevik.Tests
                 File.Delete(dbg);
                 LogManager.SetLogLevelFromReferenceFile(dbg);
                 new RecordingLog().Dispose();
-                Host.Reset();
             }
         }
     }

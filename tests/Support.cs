@@ -80,6 +80,19 @@ namespace Landevik.Tests
     }
 
     /// <summary>
+    /// Each test starts from the reset plug-in. The plug-in is created before anything that reads
+    /// the static paths built from it is compiled.
+    /// </summary>
+    public abstract class PluginTest
+    {
+        protected PluginTest()
+        {
+            if (Host.Plugin != null)
+                Host.Reset();
+        }
+    }
+
+    /// <summary>
     /// A log that keeps its messages, made the default log while it is in use.
     /// </summary>
     public class RecordingLog : ILog, IDisposable
