@@ -188,7 +188,10 @@ namespace Landevik.Tests
         [Fact]
         public void AtTimeTaskFiresAtEachOccurrenceOnceUnlessRecurrent()
         {
-            // Two occurrences, 2 and 4 seconds ahead, within the current minute.
+            // A first activation, so that the timed one arms at once; then two occurrences, 2 and
+            // 4 seconds ahead, within the current minute.
+            Host.Plugin.SetCore(Host.Core);
+            Host.Plugin.SetCore(null);
             while (DateTime.Now.Second > 52)
                 Thread.Sleep(200);
             DateTime now = DateTime.Now;
