@@ -20,6 +20,26 @@ namespace Landevik.Tests
             Ui.Drive(() => ConfigWindow.Show(null), steps);
         }
 
+        private static void DeleteFirstTask(string closeWith)
+        {
+            ShowList(Ui.On<ListConfiguration<Task>>(list =>
+            {
+                Ui.Get<ListBox>(list, "listItems").SelectedIndex = 0;
+                Ui.Click(list, "btDelete");
+                Ui.Click(list, closeWith);
+            }));
+        }
+
+        /// <summary>
+        /// What the player plays once a song is stopped: the song, or what an alarm started.
+        /// </summary>
+        private static string PlayingAfterStop()
+        {
+            Host.Play("song.mp3");
+            Host.Core.controls.stop();
+            return Host.CurrentMedia;
+        }
+
         [Fact]
         public void ApplySavesAndArmsTheListWhileCancelKeepsWhatWasSaved()
         {
@@ -47,32 +67,16 @@ namespace Landevik.Tests
             string id = new System.Collections.Generic.List<string>(Singleton<TaskManager>.GetInstance().Tasks.Keys)[0];
             Assert.Contains(id, File.ReadAllText(TaskManager.TaskListFile));
             Assert.Equal("Wake", Task.Load(TaskManager.TaskFolder + id + ".xml").ToString());
-            Host.Play("song.mp3");
-            Host.Core.controls.stop();
-            Assert.Equal("wake.mp3", Host.CurrentMedia);
+            Assert.Equal("wake.mp3", PlayingAfterStop());
 
             // Deleting, then cancelling, keeps the saved task armed.
-            ShowList(Ui.On<ListConfiguration<Task>>(list =>
-            {
-                Ui.Get<ListBox>(list, "listItems").SelectedIndex = 0;
-                Ui.Click(list, "btDelete");
-                Ui.Click(list, "btCancel");
-            }));
+            DeleteFirstTask("btCancel");
             Assert.Single(Singleton<TaskManager>.GetInstance().Tasks);
-            Host.Play("song.mp3");
-            Host.Core.controls.stop();
-            Assert.Equal("wake.mp3", Host.CurrentMedia);
+            Assert.Equal("wake.mp3", PlayingAfterStop());
 
-            ShowList(Ui.On<ListConfiguration<Task>>(list =>
-            {
-                Ui.Get<ListBox>(list, "listItems").SelectedIndex = 0;
-                Ui.Click(list, "btDelete");
-                Ui.Click(list, "btApply");
-            }));
+            DeleteFirstTask("btApply");
             Assert.Empty(Singleton<TaskManager>.GetInstance().Tasks);
-            Host.Play("song.mp3");
-            Host.Core.controls.stop();
-            Assert.Equal("song.mp3", Host.CurrentMedia);
+            Assert.Equal("song.mp3", PlayingAfterStop());
         }
 
         [Fact]
