@@ -192,18 +192,18 @@ namespace Landevik.Tests
         [Fact]
         public void AtTimeTaskFiresAtEachOccurrenceOnceUnlessRecurrent()
         {
-            // A first activation, so that the timed one arms at once; then two occurrences, 2 and
-            // 4 seconds ahead, within the current minute.
+            // A first activation, so that the timed one arms at once; then two occurrences each,
+            // once.mp3 2 and 4 seconds ahead and again.mp3 3 and 5, within the current minute.
             Host.Plugin.SetCore(Host.Core);
             Host.Plugin.SetCore(null);
-            while (DateTime.Now.Second > 52)
+            while (DateTime.Now.Second > 51)
                 Thread.Sleep(200);
             DateTime now = DateTime.Now;
-            CronEntry soon = new CronEntry { Entry = (now.Second + 2) + "," + (now.Second + 4) + " " + now.Minute + " " + now.Hour + " *" };
+            string at = " " + now.Minute + " " + now.Hour + " *";
             Task once = Host.NewTask("attime", "play", false, "once.mp3");
             Task again = Host.NewTask("attime", "play", true, "again.mp3");
-            once.EventProperties.Set("event_cron", soon);
-            again.EventProperties.Set("event_cron", soon);
+            once.EventProperties.Set("event_cron", new CronEntry { Entry = (now.Second + 2) + "," + (now.Second + 4) + at });
+            again.EventProperties.Set("event_cron", new CronEntry { Entry = (now.Second + 3) + "," + (now.Second + 5) + at });
             Host.Reset(once, again);
 
             int played = 0;
@@ -211,7 +211,7 @@ namespace Landevik.Tests
                 played = Plays("again.mp3", () =>
                 {
                     Host.Plugin.SetCore(Host.Core);
-                    Thread.Sleep(6000);
+                    Thread.Sleep(7000);
                 }));
 
             Assert.Equal(1, onceCount);
