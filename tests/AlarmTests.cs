@@ -161,6 +161,9 @@ namespace Landevik.Tests
         public void ScheduleEditorAdvancedKeepsMinuteHourAndWeekDay()
         {
             Assert.Equal("0 */5 8 1", Edit("0 */5 8 1", c => Ui.Click(c, "btAdvanced")).Entry);
+            Assert.Equal("0 0,30 7 1-5", Edit("0 0,30 7 1-5", c => Ui.Click(c, "btAdvanced")).Entry);
+            // Every minute is below the lowest step the editor offers, which it takes instead.
+            Assert.Equal("0 */2 8 1", Edit("0 */1 8 1", c => Ui.Click(c, "btAdvanced")).Entry);
         }
 
         [Fact]
@@ -170,6 +173,17 @@ namespace Landevik.Tests
 
             Assert.True(delay.Relative);
             Assert.Equal(new TimeSpan(1, 30, 0), delay.Next);
+
+            // Checked on the simple page, the box holds on the advanced one too.
+            CronEntry switched = Edit("0 30 1 0", c =>
+            {
+                Ui.Get<CheckBox>(c, "ckRelative").Checked = true;
+                Ui.Click(c, "btAdvanced");
+            });
+            Assert.True(switched.Relative);
+            Assert.Equal(new TimeSpan(1, 30, 0), switched.Next);
+
+            Assert.Equal(TimeSpan.FromDays(10), Edit("rel 0 0 0 10", c => Ui.Click(c, "btAdvanced")).Next);
         }
     }
 

@@ -37,6 +37,15 @@ namespace Landevik.Tests
         }
 
         [Fact]
+        public void SecondsLaterInTheCurrentMinuteFireWithinIt()
+        {
+            while (DateTime.Now.Second > 55)
+                System.Threading.Thread.Sleep(200);
+
+            AssertNear(TimeSpan.FromSeconds(59 - DateTime.Now.Second), new CronEntry { Entry = "59 * * *" }.Next);
+        }
+
+        [Fact]
         public void ThreeFieldsMeanSecondZeroAndRelativeIsADelay()
         {
             CronEntry entry = new CronEntry { Entry = "30 7 1-5" };
@@ -45,6 +54,12 @@ namespace Landevik.Tests
             CronEntry delay = new CronEntry { Entry = "rel 10 2 1" };
             Assert.True(delay.Relative);
             Assert.Equal(new TimeSpan(1, 2, 10, 0), delay.Next);
+            Assert.Equal(TimeSpan.FromSeconds(15), new CronEntry { Entry = "rel 15 0 0 0" }.Next);
+
+            CronEntry made = new CronEntry { Entry = "0 30 1 0" };
+            made.Relative = true;
+            Assert.True(made.Relative);
+            Assert.Equal(new TimeSpan(1, 30, 0), made.Next);
         }
 
         [Fact]
@@ -54,6 +69,7 @@ namespace Landevik.Tests
 
             Assert.True(entry.Erroneous);
             Assert.Equal(TimeSpan.MinValue, entry.Next);
+            Assert.True(new CronEntry { Entry = "30 7" }.Erroneous);
         }
     }
 
@@ -73,6 +89,12 @@ namespace Landevik.Tests
 
                 Assert.Equal("", LocalizationManager.GetInstance().GetString("Alarm_Plugin_Name"));
                 Assert.Contains("alarm_plugin_name=", File.ReadAllText(file));
+
+                // A value changed later is read back at the next load.
+                LocalizationManager.GetInstance().CurrentLocale.Set("Alarm_Plugin_Name", "Test alarm");
+                LocalizationManager.SetInstance("Alarm");
+                LocalizationManager.GetInstance().SetAsDefaultLocalization("zz");
+                Assert.Equal("Test alarm", LocalizationManager.GetInstance().GetString("Alarm_Plugin_Name"));
             }
             finally
             {
@@ -95,6 +117,28 @@ namespace Landevik.Tests
                 Assert.Empty(Singleton<TaskManager>.GetInstance().Tasks);
                 Assert.True(log.Has("TaskManager::Load(" + TaskManager.TaskListFile + ") Error"));
             }
+        }
+
+        [Fact]
+        public void SavedSettingsComeBackWhateverTheValuesBesideThem()
+        {
+            PropertyCollection props = PropertyManager.GetInstance().Properties;
+            props.Set("size", new System.Drawing.Point(3, 4));
+            props.Set<string>("none", null);
+            props.Set("table", new System.Collections.Generic.Dictionary<string, string>());
+            props.Set("unknown", new Landevik.Common.Data.Types.SerializableBoolean(true));
+            props.Set("name", "kept");
+            string file = AbstractDotNetPlugin.PLUGIN_DIRECTORY + "settings.xml";
+            PropertyManager.GetInstance().SaveAs(file);
+            File.WriteAllText(file, File.ReadAllText(file).Replace(typeof(Landevik.Common.Data.Types.SerializableBoolean).FullName, "No.Such.Type"));
+
+            PropertyManager back = null;
+            System.Threading.Thread load = new System.Threading.Thread(() => back = PropertyManager.Load(file)) { IsBackground = true };
+            load.Start();
+            Assert.True(load.Join(10000));
+            Assert.Equal(new System.Drawing.Point(3, 4), back.Properties.Get("size", System.Drawing.Point.Empty));
+            Assert.Equal("kept", back.Properties.Get<string>("name"));
+            Assert.Null(back.Properties.Get<object>("unknown"));
         }
     }
 }

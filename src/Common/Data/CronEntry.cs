@@ -45,8 +45,8 @@ namespace Landevik.Common.Data {
                 return relative;
             }
             set {
-                this.relative = value;
-                DecomposeEntry();
+                // The stored entry has no prefix, so it is put back before the entry is split again.
+                Entry = (value ? CRON_RELATIVE + " " : "") + entry;
             }
         }
 
@@ -99,8 +99,8 @@ namespace Landevik.Common.Data {
                 string[] entryparts = entry.Split(' ', '\t');
 
                 if(entryparts.Length < 3) {
-                    erroneous = true;
                     Entry = "";
+                    erroneous = true;
                     return;
                 }
                 if(entryparts[0].Equals(CRON_RELATIVE) && entryparts.Length < 3) {
@@ -186,8 +186,8 @@ namespace Landevik.Common.Data {
                 if(this.Erroneous)
                     return TimeSpan.MinValue;
                 if(this.Relative) {
-                    // The delay uses the weekday field as days, together with hours and minutes.
-                    return new TimeSpan(entryWeekDay[0], entryHours[0], entryMinutes[0], 0);
+                    // The delay uses the weekday field as days, together with hours, minutes and seconds.
+                    return new TimeSpan(entryWeekDay[0], entryHours[0], entryMinutes[0], entrySeconds[0]);
                 }
 
                 ow = (int)DateTime.Now.DayOfWeek;
@@ -196,12 +196,12 @@ namespace Landevik.Common.Data {
                 om = DateTime.Now.Minute;
                 os = DateTime.Now.Second;
                 // Fields are resolved from seconds upward. A larger field may stay on its current
-                // value only if the smaller one moved forward without wrapping. Example: at
+                // value only if the smaller ones moved forward without wrapping. Example: at
                 // 10:20:50 with seconds {0} and the other fields "*", the result is 10:21:00, 10 s
                 // ahead.
                 ns = GetNextValue(os, entrySeconds, false);
                 nm = GetNextValue(om, entryMinutes, ns > os);
-                nh = GetNextValue(oh, entryHours, nm > om);
+                nh = GetNextValue(oh, entryHours, nm > om || (nm == om && ns > os));
                 // An hour wrap means tomorrow, so the weekday search starts one day later, and that
                 // day may be the one found.
                 if(nh < oh) //day-overturn = 1 day

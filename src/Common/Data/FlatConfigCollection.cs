@@ -80,8 +80,8 @@ namespace Landevik.Common.Data
                 if (!ConfigContent.ContainsKey(key.ToLower()))
                     Set(key, "" + def);
 
-                int.TryParse(ConfigContent[key.ToLower()], out def);
-                return def;
+                int val;
+                return int.TryParse(ConfigContent[key.ToLower()], out val) ? val : def;
             }
             catch
             {
@@ -177,10 +177,8 @@ namespace Landevik.Common.Data
                         {
                             myVals[0] = myVals[0].ToLower();
 
-                            // If does not exist, register key and value ...
-                            if (!ConfigContent.ContainsKey(myVals[0]))
-                                ConfigContent.Add(myVals[0], myVals[1]);
-                                // ... otherwise, trust configuration writer
+                            // A later line wins: Set appends the changed value of a key
+                            ConfigContent[myVals[0]] = myVals[1];
                         }
                     }
                 }

@@ -52,7 +52,7 @@ namespace Landevik.Common.Data
 
             props.Add(key, obj);
 
-            Common.Log.LogManager.GetInstance(Common.Log.LogManager.DEFAULT_KEY).SetInfo("PropertyCollection::Set<" + typeof(T) + ">", "Setting key " + key + " with value '" + obj.ToString() + "'");
+            Common.Log.LogManager.GetInstance(Common.Log.LogManager.DEFAULT_KEY).SetInfo("PropertyCollection::Set<" + typeof(T) + ">", "Setting key " + key + " with value '" + obj + "'");
         }
  
         public void Remove(string key)

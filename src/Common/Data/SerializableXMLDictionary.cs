@@ -88,6 +88,8 @@ namespace Landevik.Common.Data
                     // don't continue if ClassFilter is set to something and if object's class name doesn't match with it
                     if (ClassFilter != null && ! ClassFilter.Equals(val.GetType().FullName, StringComparison.InvariantCultureIgnoreCase)) continue;
 
+                    // A value that can't be serialized is skipped before its item is opened
+                    serVal = new XmlSerializer(val.GetType());
                     w.WriteStartElement("item");
 
                     // Write key
@@ -98,7 +100,6 @@ namespace Landevik.Common.Data
                     // Write value
                     w.WriteStartElement("value");
                     w.WriteAttributeString("class", val.GetType().FullName);
-                    serVal = new XmlSerializer(val.GetType());
                     serVal.Serialize(w, val);
                     w.WriteEndElement();
 
@@ -142,7 +143,8 @@ namespace Landevik.Common.Data
                         // Getting value
                         type = r.GetAttribute(0);
                         r.ReadStartElement("value");
-                        serVal = new XmlSerializer(System.Type.GetType(type));
+                        // The class is looked for in every loaded assembly, not only in this one
+                        serVal = new XmlSerializer(System.Type.GetType(type) ?? AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(type)).First(t => t != null));
                         V val = (V)serVal.Deserialize(r);
                         r.ReadEndElement();
 
@@ -159,8 +161,11 @@ namespace Landevik.Common.Data
                 }
                 catch (Exception)
                 {
+                    // Steps past the unreadable node, so the loop goes on to the next item
+                    r.Skip();
                 }
             }
+            r.ReadEndElement();
         }
 
         XmlSchema IXmlSerializable.GetSchema()

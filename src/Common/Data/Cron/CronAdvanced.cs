@@ -21,12 +21,13 @@ namespace Landevik.Common.Data.Cron
 
             set
             {
+                // Pushes the relative flag to all three items first, so that each value is read
+                // against its relative or absolute list (a delay of 10 days is no weekday).
+                SetAsRelative(value.Relative);
+
                 cronItemDays.SetItem(CronItemType.WeekDay, value.CronEntryWeekDay);
                 cronItemHours.SetItem(CronItemType.Hour, value.CronEntryHours);
                 cronItemMinutes.SetItem(CronItemType.Minute, value.CronEntryMinutes);
-
-                // Pushes the relative flag to all three items.
-                SetAsRelative(value.Relative);
             }
         }
 

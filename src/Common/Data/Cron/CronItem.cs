@@ -107,22 +107,27 @@ namespace Landevik.Common.Data.Cron {
                     numCronValue.Value = int.Parse(_val.Substring(2));
                 }
                 catch(Exception) {
-                    numCronValue.Value = 0;
+                    numCronValue.Value = numCronValue.Minimum;
                 }
             }
             else if(_val.IndexOfAny(new char[] { ',', '-' }) == -1) {
                 try {
                     // A single value such as "5" selects position 5, which is value 5. A parse
-                    // failure or an out-of-range position falls back to the first entry.
+                    // failure or an out-of-range position falls back to the first entry, except in
+                    // the editable relative box, where a delay such as 40 days is kept as typed.
                     listCronValue.SelectedIndex = int.Parse(_val);
                 }
                 catch(Exception) {
-                    listCronValue.SelectedIndex = 0;
+                    listCronValue.SelectedIndex = Relative ? -1 : 0;
+                    if(Relative)
+                        listCronValue.Text = _val;
                 }
             }
             else {
-                // Lists and ranges have no single position, so they are kept as text. CronEntry
-                // returns that text while nothing is selected.
+                // Lists and ranges have no single position, so they are kept as text in an editable
+                // box. CronEntry returns that text while nothing is selected.
+                listCronValue.DropDownStyle = ComboBoxStyle.DropDown;
+                listCronValue.SelectedIndex = -1;
                 listCronValue.Text = _val;
                 listCronValue.Refresh();
             }
@@ -203,7 +208,7 @@ namespace Landevik.Common.Data.Cron {
         }
 
         private void listCronItem_SelectedIndexChanged(object sender, EventArgs e) {
-            SetCronState(listCronItem.SelectedIndex);
+            SetCronState(Relative ? 3 : listCronItem.SelectedIndex);
         }
 
         /// <summary>

@@ -24,6 +24,12 @@ namespace Landevik.Common.Data.Cron
             {
                 components.Dispose();
             }
+            // One of the two panels is always detached from the form, so both are disposed here.
+            if (disposing)
+            {
+                simple.Dispose();
+                adv.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -211,7 +217,9 @@ namespace Landevik.Common.Data.Cron
 
         private void ckRelative_CheckedChanged(object sender, EventArgs e)
         {
-            ((ICronProperties)panelCronProperties.Controls[0]).SetAsRelative(ckRelative.Checked);
+            // Both panels follow the check box, so either one returns the schedule it shows.
+            simple.SetAsRelative(ckRelative.Checked);
+            adv.SetAsRelative(ckRelative.Checked);
         }
 
         #region Simple / Advanced switching
