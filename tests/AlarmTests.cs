@@ -80,6 +80,27 @@ namespace Landevik.Tests
         }
 
         [Fact]
+        public void ListRenamesAnEntryEditedUnderAnotherIdAndReplacesOneAddedUnderATakenId()
+        {
+            ListConfiguration<string> list = new ListConfiguration<string>();
+            list.Data = new SerializableXMLDictionary<string, string> { { "a", "first" }, { "b", "second" } };
+            list.OnEdit = item => new Pair<string, string>("c", item.Value);
+            list.OnAdd = item => new Pair<string, string>("b", "again");
+
+            Ui.Drive(() => list.ShowDialog(null), Ui.On<ListConfiguration<string>>(f =>
+            {
+                Ui.Get<ListBox>(f, "listItems").SelectedIndex = 0;
+                Ui.Click(f, "btEdit");
+                Ui.Click(f, "btAdd");
+                Ui.Click(f, "btApply");
+            }));
+
+            Assert.Equal(new[] { "b", "c" }, new System.Collections.Generic.SortedSet<string>(list.Data.Keys));
+            Assert.Equal("first", list.Data["c"]);
+            Assert.Equal("again", list.Data["b"]);
+        }
+
+        [Fact]
         public void TaskEditorWritesEveryFieldAndReadsThemBack()
         {
             Task task = new Task();

@@ -118,6 +118,24 @@ namespace Landevik.Tests
         }
 
         [Fact]
+        public void FadeOutStartsFromTheShownOpacity()
+        {
+            using (Notifier notifier = new Notifier { Background = new Bitmap(120, 60) })
+            {
+                double fading = 0;
+                notifier.Show(new FadeAnimation(), 0, 0, 500);
+                Assert.True(Ui.WaitFor(() =>
+                {
+                    if (notifier.State == TaskbarNotifier.TaskbarStates.disappearing)
+                        fading = Math.Max(fading, notifier.Opacity);
+                    return notifier.State == TaskbarNotifier.TaskbarStates.hidden;
+                }));
+
+                Assert.InRange(fading, 0.5, 1.0);
+            }
+        }
+
+        [Fact]
         public void ClickOnAClickableObjectReachesItsHandlerWithTheAction()
         {
             using (Notifier notifier = new Notifier { Background = new Bitmap(120, 60) })

@@ -104,6 +104,25 @@ namespace Landevik.Tests
         }
 
         [Fact]
+        public void LanguageThatCantBeReadKeepsTheOthersInTheirPlace()
+        {
+            LocalizationManager.GetInstance().Set("de", null);
+            try
+            {
+                Landevik.Common.UI.Common.LanguageControl control = new Landevik.Common.UI.Common.LanguageControl();
+                control.ReloadLanguageList();
+                ComboBox languages = Ui.Get<ComboBox>(control, "listUILanguage");
+                languages.SelectedIndex = languages.Items.IndexOf("English");
+
+                Assert.Equal("en", Properties.GetInstance().Properties.Get<string>("Language"));
+            }
+            finally
+            {
+                LocalizationManager.SetInstance("Alarm");
+            }
+        }
+
+        [Fact]
         public void AboutPageShowsLogoNameVersionBuildDateAndTexts()
         {
             Control about = null;

@@ -46,7 +46,8 @@ namespace Landevik.Common.UI
                 int WidthBitmap = (BackgroundImage == null) ? 4 : BackgroundImage.Width + 4;
 
                 // Centred vertically, e.g. a height of 23 with 13 px text gives y = 5.
-                pevent.Graphics.DrawString(ButtonizedText, Font, new SolidBrush(ForeColor), WidthBitmap, (ClientSize.Height - sizeText.Height) / 2);
+                using (SolidBrush brush = new SolidBrush(ForeColor))
+                    pevent.Graphics.DrawString(ButtonizedText, Font, brush, WidthBitmap, (ClientSize.Height - sizeText.Height) / 2);
             }
         }
 

@@ -83,9 +83,15 @@ namespace Landevik.Common.Log.Interfaces
                     else
                         sw = File.AppendText(filename);
 
-                    sw.WriteLine(logMessage);
-                    sw.Flush();
-                    sw.Close();
+                    try
+                    {
+                        sw.WriteLine(logMessage);
+                        sw.Flush();
+                    }
+                    finally
+                    {
+                        sw.Close();
+                    }
                 }
             }
             catch (Exception)

@@ -15,7 +15,6 @@ namespace Landevik.Common.UI.Common
         public LanguageControl()
         {
             InitializeComponent();
-            this.Load += new EventHandler(LanguageControl_Load);
         }
 
         private void LanguageControl_Load(object sender, EventArgs e)
@@ -57,7 +56,13 @@ namespace Landevik.Common.UI.Common
                     if (Landevik.Common.Resources.LocalizationManager.GetInstance().CurrentLocale.Code == l)
                         listUILanguage.SelectedIndex = listUILanguage.Items.Count - 1;
                 }
-                catch (Exception) { }
+                catch (Exception)
+                {
+                    // A language whose entry can't be built is listed by its code, so that every
+                    // position still matches the array.
+                    if (listUILanguage.Items.Count == Array.IndexOf(languages, l))
+                        listUILanguage.Items.Add(l);
+                }
             }
         }
 

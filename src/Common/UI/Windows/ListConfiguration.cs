@@ -153,12 +153,12 @@ namespace Landevik.Common.UI.Windows
             if (OnAdd == null)
                 return;
 
-            // Add throws if the returned ID is already a key in the dictionary.
+            // A returned ID that is already a key replaces that entry.
             Pair<string, T> newdata = OnAdd(null);
             if (newdata == null)
                 return;
 
-            data.Add(newdata.ID, newdata.Value);
+            data[newdata.ID] = newdata.Value;
 
             ReloadList();
             listItems_SelectedIndexChanged(null, null);
@@ -177,8 +177,8 @@ namespace Landevik.Common.UI.Windows
             if (newdata == null)
                 return;
 
-            // The indexer inserts when the returned ID differs from the selected one, so renaming
-            // an entry keeps the old key as well.
+            // The selected key is dropped first, so an entry returned with another ID is renamed.
+            data.Remove(curItem.ID);
             data[newdata.ID] = newdata.Value;
 
             ReloadList();
@@ -220,10 +220,11 @@ namespace Landevik.Common.UI.Windows
 
         /// <summary>
         /// Hides Form.ShowDialog to return the value set by Apply or Cancel. Closing with the
-        /// window button leaves whatever was stored before, which is None on first use.
+        /// window button returns None.
         /// </summary>
         public new DialogResult ShowDialog(IWin32Window owner)
         {
+            ReturnValue = DialogResult.None;
             base.ShowDialog(owner);
             return ReturnValue;
         }

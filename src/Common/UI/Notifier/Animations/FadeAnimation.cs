@@ -39,7 +39,9 @@ namespace Landevik.Common.UI.Notifier.Animations
                 AnimationIncrement = (int)(FullOpacity * 100);
             }
 
-            notify.Opacity = 0;
+            // Only the fade-in starts transparent; the fade-out starts from the shown opacity.
+            if (notify.State == TaskbarNotifier.TaskbarStates.appearing)
+                notify.Opacity = 0;
             notify.SetBounds(notify.WorkArea.Right - notify.Background.Width,
                         notify.WorkArea.Bottom - notify.Background.Height,
                         notify.Background.Width,
