@@ -270,6 +270,20 @@ namespace Landevik.Tests
             Assert.Equal("song.mp3", Host.CurrentMedia);
         }
 
+        [Fact]
+        public void TaskArmedAgainStillRunsOncePerStop()
+        {
+            Host.Reset(Host.NewTask("onstop", "play", true, "wake.mp3"));
+            Host.Plugin.SetCore(Host.Core);
+            Singleton<TaskManager>.GetInstance().Enable();
+
+            Assert.Equal(1, Plays("wake.mp3", () =>
+            {
+                Host.Play("song.mp3");
+                Host.Core.controls.stop();
+            }));
+        }
+
         [Theory]
         [InlineData("shutdown", "Boot::Shutdown")]
         [InlineData("reboot", "Boot::Reboot")]

@@ -75,6 +75,8 @@ namespace Landevik.Tests
                 Assert.Contains("PluginInstall", File.ReadAllText(log));
                 Assert.Contains("Fatal", File.ReadAllText(log));
                 Assert.Contains("SearchPath", File.ReadAllText(log));
+                // The failed registration fails the install, as installutil calls it on Windows.
+                Assert.ThrowsAny<Exception>(() => new UIAlarmInstaller().Install(new System.Collections.Hashtable()));
 
                 // Mono's installutil runs Install again for /u, so the uninstall is called as
                 // installutil calls it on Windows.

@@ -77,13 +77,14 @@ namespace Landevik.WMP
                 ApplyLocales(PLUGIN_BASENAME);
 
                 // 0x80000002 is the HKEY_LOCAL_MACHINE handle. Writing here and in ApplyLocales
-                // needs write access to HKLM. Any exception is logged as fatal and not rethrown,
-                // so callers see no failure.
+                // needs write access to HKLM. Any exception is logged as fatal and rethrown, so
+                // the install fails.
                 Win32Registry.SetDWord(0x80000002, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, "Capabilities", this.PLUGIN_PROPERTIES);
             }
             catch (Exception ex)
             {
                 LogManager.GetInstance(LogManager.DEFAULT_KEY).SetFatal("UIGameRiddlerInstaller::PluginInstall", ex.ToString());
+                throw;
             }
         }
         public static void ApplyLocales(string BaseName)
@@ -108,6 +109,7 @@ namespace Landevik.WMP
             catch (Exception ex)
             {
                 LogManager.GetInstance(LogManager.DEFAULT_KEY).SetFatal("AbstractDotNetUIPluginInstaller::PluginUninstall", ex.ToString());
+                throw;
             }
         }
     }

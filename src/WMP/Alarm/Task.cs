@@ -208,15 +208,16 @@ namespace Landevik.WMP.Alarm
 					evt.Disable();
 				// The type is found by name, ignoring case: an "event" value of "X" loads
 				// Landevik.WMP.Alarm.Events.XEvent. An unknown name yields null, the next call
-				// throws, and the catch below drops the exception, so SetTrigger is not reached.
+				// throws, and the catch below logs the exception, so SetTrigger is not reached.
 				evt = (AEvent)Assembly.GetExecutingAssembly().CreateInstance("Landevik.WMP.Alarm.Events." + this.EventProperties.Get<string>("event", "nothing") + "Event", true);
 				evt.SetProperties(eventproperties);
 				action = (AAction)Assembly.GetExecutingAssembly().CreateInstance("Landevik.WMP.Alarm.Actions." + this.ActionProperties.Get<string>("action", "nothing") + "Action", true);
 				action.SetProperties(actionproperties);
 				SetTrigger();
 			}
-			catch
+			catch (Exception ex)
 			{
+				LogManager.GetInstance(LogManager.DEFAULT_KEY).SetError("Task::Update", ex.ToString());
 			}
 		}
 		#endregion
@@ -239,6 +240,8 @@ namespace Landevik.WMP.Alarm
                 return;
             }
 			evt.Enable();
+			// Dropped first, so a task enabled again still runs once per tick.
+			evt.OnTick -= OnEventHandler;
 			evt.OnTick += OnEventHandler;
 		}
 		/// <summary>

@@ -666,6 +666,7 @@ namespace Landevik.WMP.Alarm
 			dlg.Cron = cronEvent;
 			if (dlg.ShowDialog(this) == DialogResult.OK)
 				cronEvent = dlg.Cron;
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -677,7 +678,7 @@ namespace Landevik.WMP.Alarm
 			dlg.Cron = cronRecover;
 			if (dlg.ShowDialog(this) == DialogResult.OK)
 				cronRecover = dlg.Cron;
-			
+			dlg.Dispose();
 		}
 
 		/// <summary>

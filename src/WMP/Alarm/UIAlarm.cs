@@ -93,6 +93,11 @@ namespace Landevik.WMP.Alarm
             Log.GetInstance(Log.DEFAULT_KEY).SetInfo("UIAlarm::OnDeactivation", "Deactivating plugin");
 
             Singleton<TaskManager>.GetInstance().Disable();
+
+            // Frees the bridge's port; the next activation opens it again.
+            IChannel channel = ChannelServices.GetChannel("UIAlarmTCPChannel");
+            if (channel != null)
+                ChannelServices.UnregisterChannel(channel);
         }
 
         public override void DisplayPropertyPage(IntPtr hwndParent)

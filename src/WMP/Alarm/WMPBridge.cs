@@ -32,9 +32,12 @@ namespace Landevik.WMP.Alarm
                 {
                     // show_config is ignored while an earlier config window is still open. Unknown
                     // commands are ignored.
-                    if (ConfigShown == true)
-                        return;
-                    ConfigShown = true;
+                    lock (this)
+                    {
+                        if (ConfigShown == true)
+                            return;
+                        ConfigShown = true;
+                    }
                     // The window runs on its own thread, so SendCommand returns without waiting
                     // for it.
                     Thread t = new Thread(new ParameterizedThreadStart(ShowConfig));
@@ -46,8 +49,14 @@ namespace Landevik.WMP.Alarm
 
         private void ShowConfig(object arg)
         {
-            Landevik.WMP.Alarm.ConfigWindow.Show(new Win32Window(Landevik.WMP.AbstractDotNetWMPPlugin.GetWindowsMediaPlayerHandle()));
-            ConfigShown = false;
+            try
+            {
+                Landevik.WMP.Alarm.ConfigWindow.Show(new Win32Window(Landevik.WMP.AbstractDotNetWMPPlugin.GetWindowsMediaPlayerHandle()));
+            }
+            finally
+            {
+                ConfigShown = false;
+            }
         }
     }
 }

@@ -39,12 +39,14 @@ namespace Landevik.WMP.Alarm.Events
 		}
 
 		/// <summary>
-		/// Re-arms after Tick, taking the next occurrence from the schedule.
+		/// Re-arms after Tick, taking the next occurrence from the schedule, unless a handler
+		/// disabled the event during Tick.
 		/// </summary>
 		private void OnTimeOut(object sender)
 		{
 			Tick();
-			Enable();
+			if (timer != null)
+				Enable();
 		}
 
 		#endregion
