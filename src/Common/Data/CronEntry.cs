@@ -186,7 +186,7 @@ namespace Landevik.Common.Data {
                 if(this.Erroneous)
                     return TimeSpan.MinValue;
                 if(this.Relative) {
-                    // The delay uses the weekday field as days, together with hours, minutes and seconds.
+                    // The delay uses the weekday field as days, with hours, minutes and seconds.
                     return new TimeSpan(entryWeekDay[0], entryHours[0], entryMinutes[0], entrySeconds[0]);
                 }
 
