@@ -27,32 +27,30 @@ namespace Landevik.WMP
                 // Walks the top-level windows from the desktop's top child until the next-window
                 // call returns 0.
                 int wnd = Win32Window.GetTopWindow(Win32Window.GetDesktopWindow());
-                StringBuilder texte = new StringBuilder(32);
-                string refik = "Windows Media";
+                StringBuilder title = new StringBuilder(32);
+                string titlePart = "Windows Media";
 
-                StringBuilder def = new StringBuilder(32);
-                string refik2 = "WMPlayerApp";
+                StringBuilder windowClass = new StringBuilder(32);
+                string classPrefix = "WMPlayerApp";
 
-                int nextwindow;
                 do
                 {
                     // Title and class are read into 32-character buffers, so only short prefixes
                     // or substrings can be matched.
-                    Win32Window.GetWindowText(wnd, texte, 32);
-                    if (texte.ToString().Contains(refik))
+                    Win32Window.GetWindowText(wnd, title, 32);
+                    if (title.ToString().Contains(titlePart))
                     {
-                        Win32Window.RealGetWindowClass(wnd, def, 32);
+                        Win32Window.RealGetWindowClass(wnd, windowClass, 32);
                         // A match needs both the title substring and the class prefix.
-                        if (def.ToString().StartsWith(refik2))
+                        if (windowClass.ToString().StartsWith(classPrefix))
                         {
                             WMPMainHandle = wnd;
                             return WMPMainHandle;
                         }
                     }
-                    nextwindow = Win32Window.GetWindow(wnd, 2);
-                    wnd = nextwindow;
+                    wnd = Win32Window.GetWindow(wnd, 2);
                 }
-                while (nextwindow != 0);
+                while (wnd != 0);
 
                 return 0;
             }
