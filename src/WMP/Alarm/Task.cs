@@ -30,12 +30,12 @@ namespace Landevik.WMP.Alarm
 			get
 			{
 				SerializableXMLDictionary<string, Object> properties = new SerializableXMLDictionary<string,Object>();
-				foreach (KeyValuePair<string, Object> big in this.properties)
-					properties.Add(big.Key, big.Value);
-				foreach (KeyValuePair<string, Object> big in this.eventproperties)
-					properties.Add(big.Key, big.Value);
-				foreach (KeyValuePair<string, Object> big in this.actionproperties)
-					properties.Add(big.Key, big.Value);
+				foreach (KeyValuePair<string, Object> pair in this.properties)
+					properties.Add(pair.Key, pair.Value);
+				foreach (KeyValuePair<string, Object> pair in this.eventproperties)
+					properties.Add(pair.Key, pair.Value);
+				foreach (KeyValuePair<string, Object> pair in this.actionproperties)
+					properties.Add(pair.Key, pair.Value);
 				return properties;
 			}
 			set
@@ -45,22 +45,22 @@ namespace Landevik.WMP.Alarm
 				properties.Clear();
 				eventproperties.Clear();
 				actionproperties.Clear();
-				foreach (KeyValuePair<string, Object> big in value)
+				foreach (KeyValuePair<string, Object> pair in value)
 				{
 					// The key prefix decides the bucket. Every event and action key must start
 					// with "event" or "action", and a base key must not. For example, a base key
 					// named "eventual" would be filed with the event properties.
-					if (big.Key.StartsWith("event"))
+					if (pair.Key.StartsWith("event"))
 					{
-						eventproperties.Add(big.Key, big.Value);
+						eventproperties.Add(pair.Key, pair.Value);
 					}
-					else if (big.Key.StartsWith("action"))
+					else if (pair.Key.StartsWith("action"))
 					{
-						actionproperties.Add(big.Key, big.Value);
+						actionproperties.Add(pair.Key, pair.Value);
 					}
 					else
 					{
-						properties.Add(big.Key, big.Value);
+						properties.Add(pair.Key, pair.Value);
 					}
 				}
 			}
@@ -148,21 +148,21 @@ namespace Landevik.WMP.Alarm
 		{
 			// Load never returns null. A missing or unreadable file is logged, and a task with
 			// default settings is returned.
-			Task __Properties = null;
+			Task task = null;
 			try
 			{
-				__Properties = Landevik.Common.Data.XMLObjectSerializer<Task>.DeserializeObject(FileName);
+				task = Landevik.Common.Data.XMLObjectSerializer<Task>.DeserializeObject(FileName);
 			}
 			catch (Exception ex)
 			{
 				LogManager.GetInstance(LogManager.DEFAULT_KEY).SetError("Task::Load("+FileName+")", ex.ToString());
 			}
 			// Load default settings if the property file has been wronged
-			if (__Properties == null)
+			if (task == null)
 			{
-                __Properties = new Task();
+                task = new Task();
 			}
-			return __Properties;
+			return task;
 		}
 		#endregion
 		#region Constructor
