@@ -30,7 +30,7 @@ namespace Landevik.WMP.Alarm.Actions
             Boot.Hibernate();
 
             if (forcePlay)
-                ((WMPLib.IWMPCore3)AbstractDotNetWMPUIPlugin.GetInstance().WMPCore).controls.play();
+                AbstractDotNetWMPUIPlugin.GetInstance().WMPCore.controls.play();
         }
     }
 }

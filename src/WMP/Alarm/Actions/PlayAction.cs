@@ -25,9 +25,9 @@ namespace Landevik.WMP.Alarm.Actions
                 return;
             // Setting currentMedia replaces the current item, and play() then starts it whether
             // the player was paused or stopped.
-            WMPLib.IWMPMedia item = ((WMPLib.IWMPCore3)Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore).newMedia(media);
-            ((WMPLib.IWMPCore3)Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore).currentMedia = item;
-            ((WMPLib.IWMPCore3)Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore).controls.play();
+            WMPLib.IWMPMedia item = Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore.newMedia(media);
+            Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore.currentMedia = item;
+            Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore.controls.play();
         }
     }
 }

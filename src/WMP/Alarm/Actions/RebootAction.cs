@@ -21,7 +21,7 @@ namespace Landevik.WMP.Alarm.Actions
 		/// </summary>
 		public override void Start ()
 		{
-			((IWMPCore3)UIAlarm.GetInstance().WMPCore).close();
+			UIAlarm.GetInstance().WMPCore.close();
 			Landevik.Common.Win32.Boot.Reboot();
 		}
 	}

@@ -24,8 +24,7 @@ namespace Landevik.WMP.Alarm.Actions
         /// </summary>
         public override void Start()
         {
-            WMPLib.IWMPCore3 wmp = (WMPLib.IWMPCore3)Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore;
-            wmp.close();
+            Landevik.WMP.AbstractDotNetWMPUIPlugin.GetInstance().WMPCore.close();
             Boot.Shutdown();
         }
     }
