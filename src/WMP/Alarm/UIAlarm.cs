@@ -61,13 +61,13 @@ namespace Landevik.WMP.Alarm
                 // Persistant channel is required by properties choice
                 IDictionary Properties = new Hashtable();
                 Properties["name"] = "UIAlarmTCPChannel";
-                Properties["port"] = 7021;
+                Properties["port"] = WMPBridgeInfo.TCP_PORT;
                 Properties["bindTo"] = "127.0.0.1";
                 Properties["rejectRemoteRequests"] = true;
                 TcpChannel channel = new TcpChannel(Properties, null, new BinaryServerFormatterSinkProvider());
                 ChannelServices.RegisterChannel(channel, false);
 
-                RemotingConfiguration.RegisterWellKnownServiceType(typeof(WMPBridge), "WMPAlarm_v1", WellKnownObjectMode.Singleton);
+                RemotingConfiguration.RegisterWellKnownServiceType(typeof(WMPBridge), WMPBridgeInfo.BRIDGE_NAME, WellKnownObjectMode.Singleton);
             }
             catch (Exception ex)
             {
