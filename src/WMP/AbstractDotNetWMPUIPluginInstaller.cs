@@ -29,7 +29,7 @@ namespace Landevik.WMP
             get
             {
                 // Relative to HKLM, e.g. Software\Microsoft\MediaPlayer\UIPlugins\{guid}.
-                return System.IO.Path.Combine(@"Software\Microsoft\MediaPlayer\UIPlugins", ClsidStr);
+                return System.IO.Path.Combine(WMPUIPluginRegistration.PLUGIN_INSTALLREGKEY, ClsidStr);
             }
         }
         protected static string ComPath
@@ -79,7 +79,7 @@ namespace Landevik.WMP
                 // 0x80000002 is the HKEY_LOCAL_MACHINE handle. Writing here and in ApplyLocales
                 // needs write access to HKLM. Any exception is logged as fatal and rethrown, so
                 // the install fails.
-                Win32Registry.SetDWord(0x80000002, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, "Capabilities", this.PLUGIN_PROPERTIES);
+                Win32Registry.SetDWord(0x80000002, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, WMPUIPluginRegistration.PLUGIN_INSTALLREGKEY_CAPABILITIES, this.PLUGIN_PROPERTIES);
             }
             catch (Exception ex)
             {
@@ -90,8 +90,8 @@ namespace Landevik.WMP
         public static void ApplyLocales(string BaseName)
         {
             // FriendlyName goes through SetAsBetaSoftware; Description is written unchanged.
-            Win32Registry.SetString(Registry.LocalMachine, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, "FriendlyName", CSharpCompilation.SetAsBetaSoftware(LocalizationManager.GetInstance().GetString(BaseName + "_Plugin_Name")));
-            Win32Registry.SetString(Registry.LocalMachine, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, "Description", LocalizationManager.GetInstance().GetString(BaseName + "_Plugin_Description"));
+            Win32Registry.SetString(Registry.LocalMachine, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, WMPUIPluginRegistration.PLUGIN_INSTALLREGKEY_FRIENDLYNAME, CSharpCompilation.SetAsBetaSoftware(LocalizationManager.GetInstance().GetString(BaseName + "_Plugin_Name")));
+            Win32Registry.SetString(Registry.LocalMachine, AbstractDotNetWMPUIPluginInstaller<T>.RegPath, WMPUIPluginRegistration.PLUGIN_INSTALLREGKEY_DESCRIPTION, LocalizationManager.GetInstance().GetString(BaseName + "_Plugin_Description"));
         }
         /// <summary>
         /// Controls the .NET Plugin uninstallation.
