@@ -94,7 +94,6 @@ namespace Landevik.Common.Data
             if (OriginalFileName == null)
                 return;
 
-            StreamWriter sw = null;
             try
             {
                 LogManager.GetInstance(LogManager.DEFAULT_KEY).SetInfo("Language::AddAWholeNewString", "Adding key '" + key + "' to file '" + OriginalFileName + "'...");
@@ -107,13 +106,6 @@ namespace Landevik.Common.Data
             {
                 Log.LogManager.GetInstance(Log.LogManager.DEFAULT_KEY).SetError("Language::AddAWholeNewString", ex.ToString());
             }
-
-            try
-            {
-                if (sw != null)
-                    sw.Close();
-            }
-            catch { }
         }
 
         public static FlatConfigCollection LoadFactory(String fileName)

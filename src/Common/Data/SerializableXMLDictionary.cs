@@ -48,7 +48,6 @@ namespace Landevik.Common.Data
         public T Get<T>(K key)
             where T : new()
         {
-            K g = key;
             T def;
 
             if(default(T) != null)
@@ -56,7 +55,7 @@ namespace Landevik.Common.Data
             else
                 def = Activator.CreateInstance<T>();
 
-            return this.Get<T>(g, def);
+            return this.Get<T>(key, def);
         }
 
         // Same as above but with a default provided by user, without the need of make a new instance for T
@@ -75,12 +74,10 @@ namespace Landevik.Common.Data
         {
             XmlSerializer serKey = new XmlSerializer(typeof(K));
             XmlSerializer serVal = null;
-            object objKey;
             V val;
 
             foreach (K key in base.Keys)
             {
-                objKey = key;
                 try
                 {
                     val = base[key];
@@ -94,7 +91,7 @@ namespace Landevik.Common.Data
 
                     // Write key
                     w.WriteStartElement("key");
-                    serKey.Serialize(w, objKey);
+                    serKey.Serialize(w, key);
                     w.WriteEndElement();
 
                     // Write value

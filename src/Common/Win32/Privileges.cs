@@ -75,7 +75,7 @@ namespace Landevik.Common.Win32
 			{
 				int token = 0;
 				int processhandle = GetCurrentProcess();
-				int retval = OpenProcessToken(processhandle, TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref token);
+				OpenProcessToken(processhandle, TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref token);
 				
 				LUID tmp = new LUID();
 				// Looks up the privilege on the local system; the result fills the identifier
