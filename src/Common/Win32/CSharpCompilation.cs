@@ -15,7 +15,7 @@ namespace Landevik.Common.Win32
         {
             // Passing 0 for the x position skips the large label, but the title suffix is still
             // added.
-            if (xPosition != 0 && xPosition != 0)
+            if (xPosition != 0)
             {
                 Label lbl = new Label();
                 lbl.Font = new Font(f.Font.Name, 18, System.Drawing.FontStyle.Italic);
@@ -33,7 +33,7 @@ namespace Landevik.Common.Win32
 
         public static string SetAsBetaSoftware(string text)
         {
-            return text += " - " + LocalizationManager.GetInstance().GetString("Common_Text_Beta_Light");
+            return text + " - " + LocalizationManager.GetInstance().GetString("Common_Text_Beta_Light");
         }
             
 
