@@ -144,7 +144,7 @@ namespace Landevik.WMP.Alarm
 			this.lblCronEvent.TabIndex = 0;
 			this.lblCronEvent.TabStop = true;
 			this.lblCronEvent.Text = "lblCronEvent";
-			this.lblCronEvent.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblCronWhen_LinkClicked);
+			this.lblCronEvent.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lblCronEvent_LinkClicked);
 			// 
 			// lblEvent
 			// 
@@ -387,7 +387,7 @@ namespace Landevik.WMP.Alarm
 
 			// Attached only after the first ReloadSettings, which is why ReloadSettings calls
 			// these handlers itself to sync panel visibility.
-			listEvents.SelectedIndexChanged += new EventHandler(listWhen_SelectedIndexChanged);
+			listEvents.SelectedIndexChanged += new EventHandler(listEvents_SelectedIndexChanged);
 			listActions.SelectedIndexChanged += new EventHandler(listActions_SelectedIndexChanged);
 		}
 
@@ -395,7 +395,7 @@ namespace Landevik.WMP.Alarm
 		/// Shows the time selector only for the "attime" event. An unknown id leaves the panel as
 		/// it is.
 		/// </summary>
-		void listWhen_SelectedIndexChanged(object sender, EventArgs e)
+		void listEvents_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (listEvents.SelectedItem == null)
 				return;
@@ -490,7 +490,7 @@ namespace Landevik.WMP.Alarm
 			listActions.Items.Add(new Pair<string, string>(id, LocalizationManager.GetInstance().GetString("Alarm_Config_Action_" + id)));
 		}
 
-		private void FillWhenList()
+		private void FillEventList()
 		{
 			listEvents.Items.Clear();
 
@@ -543,7 +543,7 @@ namespace Landevik.WMP.Alarm
 			lblCronEvent.Text = LocalizationManager.GetInstance().GetString("Alarm_Config_Event_Cron");
 
 			FillActionList();
-			FillWhenList();
+			FillEventList();
 		}
 
 		CronEntry cronEvent = new CronEntry();
@@ -581,7 +581,7 @@ namespace Landevik.WMP.Alarm
 			txtBrowse.Text = task.ActionProperties.Get<string>("action_media", "");
 
 			// Passing null sender and args is fine, because these handlers read only the controls.
-			listWhen_SelectedIndexChanged(null, null);
+			listEvents_SelectedIndexChanged(null, null);
 			listActions_SelectedIndexChanged(null, null);
 			ckRecover_CheckedChanged(null, null);
 		}
@@ -660,7 +660,7 @@ namespace Landevik.WMP.Alarm
 		/// <summary>
 		/// The edited schedule is kept only when the schedule dialog returns OK.
 		/// </summary>
-		private void lblCronWhen_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		private void lblCronEvent_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			CronWindow dlg = new CronWindow();
 			dlg.Cron = cronEvent;
