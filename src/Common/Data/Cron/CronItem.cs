@@ -19,7 +19,7 @@ namespace Landevik.Common.Data.Cron {
                                                           System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DayNames[5],
                                                           System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.DayNames[6] };
 
-        private bool Relative = false;
+        private bool relative = false;
         private CronItemType type;
 
         public CronItemType Type { get { return type; } }
@@ -31,7 +31,7 @@ namespace Landevik.Common.Data.Cron {
         /// </summary>
         public string CronEntry {
             get {
-                if(Relative)
+                if(relative)
                     return listCronValue.Text;
 
                 switch(listCronItem.SelectedIndex) {
@@ -65,7 +65,7 @@ namespace Landevik.Common.Data.Cron {
         /// restores the state of the current mode selection.
         /// </summary>
         public void SetAsRelative(bool rel) {
-            Relative = rel;
+            relative = rel;
 
             if(rel)
                 SetCronState(3);
@@ -118,8 +118,8 @@ namespace Landevik.Common.Data.Cron {
                     listCronValue.SelectedIndex = int.Parse(_val);
                 }
                 catch(Exception) {
-                    listCronValue.SelectedIndex = Relative ? -1 : 0;
-                    if(Relative)
+                    listCronValue.SelectedIndex = relative ? -1 : 0;
+                    if(relative)
                         listCronValue.Text = _val;
                 }
             }
@@ -208,7 +208,7 @@ namespace Landevik.Common.Data.Cron {
         }
 
         private void listCronItem_SelectedIndexChanged(object sender, EventArgs e) {
-            SetCronState(Relative ? 3 : listCronItem.SelectedIndex);
+            SetCronState(relative ? 3 : listCronItem.SelectedIndex);
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace Landevik.Common.Data.Cron {
                 case CronItemType.Minute: SetCronValues(0, 59); break;
                 case CronItemType.Hour: SetCronValues(0, 23); break;
                 case CronItemType.WeekDay:
-                    if(Relative) {
+                    if(relative) {
                         // In relative mode this field counts days of delay, not a weekday. The box
                         // is editable, so other numbers can be typed.
                         SetCronValues(0, 31);
