@@ -206,7 +206,7 @@ namespace Landevik.Common.Data.Cron
 
 
 
-        public DialogResult ShowDialog(IWin32Window owner)
+        public new DialogResult ShowDialog(IWin32Window owner)
         {
             base.ShowDialog(owner);
 
