@@ -1,9 +1,5 @@
 using System;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
 
 namespace Landevik.Common.UI.Notifier.Animations
 {
