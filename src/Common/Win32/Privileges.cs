@@ -77,16 +77,16 @@ namespace Landevik.Common.Win32
 				int processhandle = GetCurrentProcess();
 				OpenProcessToken(processhandle, TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref token);
 				
-				LUID tmp = new LUID();
+				LUID luid = new LUID();
 				// Looks up the privilege on the local system; the result fills the identifier
 				// copied below.
-				LookupPrivilegeValue("",seprivilege, ref tmp);
+				LookupPrivilegeValue("",seprivilege, ref luid);
 
 				TOKEN_PRIVILEGES newstate = new TOKEN_PRIVILEGES();
 				newstate.PrivilegeCount = 1;
 				newstate.Attributes = SE_PRIVILEGE_ENABLED;
-				newstate.pLuid.HighPart = tmp.HighPart;
-				newstate.pLuid.LowPart = tmp.LowPart;
+				newstate.pLuid.HighPart = luid.HighPart;
+				newstate.pLuid.LowPart = luid.LowPart;
 				
 				// A buffer length of zero and null pointers for the previous state mean the
 				// earlier privilege state is not returned.
