@@ -1,5 +1,3 @@
-using WMPLib;
-
 using Landevik.Common.Win32;
 using Landevik.Common.Data;
 using Landevik.WMP;
